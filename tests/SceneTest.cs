@@ -12,7 +12,7 @@ using Xunit;
 public abstract class SceneTest
 {
     protected gameController gc;
-    int seenStacks;
+    GameObject seenStack;
 
     protected SceneTest()
     {
@@ -28,7 +28,6 @@ public abstract class SceneTest
             typeof(jumpIapPurcher).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         GameScene.Start();
         gc = GameScene.Get<gameController>();
-        seenStacks = 0;
     }
 
     protected static void Run(string script)
@@ -56,8 +55,8 @@ public abstract class SceneTest
     // At 50 the bear jumps over the layer and lands once it stopped; at 32 it lands on it moving.
     protected void Jump(int after)
     {
-        while (gc.cakeStacks.Count <= seenStacks) Engine.Frame();
-        seenStacks = gc.cakeStacks.Count;
+        while (gc.cakeStacks.Count == 0 || gc.cakeStacks[gc.cakeStacks.Count - 1] == seenStack) Engine.Frame();
+        seenStack = gc.cakeStacks[gc.cakeStacks.Count - 1];
         for (int i = 0; i < after; i++) Engine.Frame();
         Run("tap\nwait 1");
     }
