@@ -8,11 +8,13 @@ using UnityEngine.UI;
 
 public static class GameScene
 {
-    // A fresh scene, activated, and its first frame run so that every script has started.
+    // A fresh scene, activated, and run until every script has started: the bear that
+    // gameController builds in its Start starts in the second frame.
     public static void Start()
     {
         Engine.Reset();
         Build();
+        Engine.Frame();
         Engine.Frame();
     }
 
@@ -49,7 +51,9 @@ public static class GameScene
     {
         var bear = Engine.Prefab(Obj(name));
         Add<playerController>(bear);
-        Add<Animator>(bear).events.Add(("dead", 1f, "deadEnd"));
+        var animator = Add<Animator>(bear);
+        animator.events.Add(("dead", 1f, "deadEnd"));
+        animator.endStates.Add("dead");
         Add<Rigidbody>(bear);
         // The body first: a layer that reaches a standing bear hits the body before the feet.
         Box(Obj("body", bear), new Vector3(0, 0.55f, 0), new Vector3(0.5f, 0.7f, 0.5f), false).gameObject.tag = "bearBody";

@@ -323,12 +323,14 @@ namespace UnityEngine
         public bool IsName(string name) => state == name;
     }
 
-    // States are named; a trigger moves to the state of its name. An event calls a method of the
+    // States are named; a trigger moves to the state of its name, unless the current state is an
+    // end state that no transition leaves (Play still does). An event calls a method of the
     // object's scripts once its state has played for the event's time, as an animation event does.
     public class Animator : Component
     {
         public float speed = 1;
         public List<(string state, float time, string method)> events = new List<(string, float, string)>();
+        public List<string> endStates = new List<string>();
         string state = "";
         float stateTime;
         public void Play(string stateName)
@@ -337,7 +339,10 @@ namespace UnityEngine
             state = stateName;
             stateTime = 0;
         }
-        public void SetTrigger(string name) => Play(name);
+        public void SetTrigger(string name)
+        {
+            if (!endStates.Contains(state)) Play(name);
+        }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo(state);
         internal override void Tick()
         {
