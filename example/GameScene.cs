@@ -87,6 +87,7 @@ public static class GameScene
 
     public static void Build()
     {
+        var defaultBear = BearPrefab("Bear");
         var bears = new[] { "Panda", "Polar", "Brown", "Koala" }.Select(BearPrefab).ToArray();
         var themes = new[] { "Candy", "Forest", "Space" }.Select(n => Engine.Prefab(Obj(n + "Theme"))).ToArray();
 
@@ -114,7 +115,7 @@ public static class GameScene
         aroundPoint.transform.position = new Vector3(0, 0, 5);
         var cakeBase = Obj("CakeBase", null, false);
         Box(cakeBase, new Vector3(0, -0.5f, 0), new Vector3(1.2f, 1, 1.2f), false);
-        var bear = UnityEngine.Object.Instantiate(bears[0], Vector3.zero, Quaternion.identity, null);
+        var bear = UnityEngine.Object.Instantiate(defaultBear, Vector3.zero, Quaternion.identity, null);
         var environment = UnityEngine.Object.Instantiate(themes[0], Vector3.zero, Quaternion.identity, null);
         var audio = Obj("EffectAudio", null, false);
         Add<AudioSource>(audio);
@@ -200,7 +201,7 @@ public static class GameScene
                 unlockedThemeIndex = i == 0 ? 1 : 0, unlockedThemeIcon = new Sprite("ForestIcon")
             }).ToArray();
             c.ThemesConstruct = themes.Select(t => new gameController.ThemeConstruct { themePrefab = t }).ToArray();
-            c.defaultBearPrefab = bears[0];
+            c.defaultBearPrefab = defaultBear;
             c.currentBear = bear; c.currentEnvironment = environment; c.aroundPoint = aroundPoint; c.cakeBase = cakeBase;
             c.stackPrefabs = new[] { stack };
             c.highlightColor = new Color(1, 0.9f, 0.3f);
