@@ -93,7 +93,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static float time => (float)Engine.time;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -189,8 +188,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => Active(this).SelectMany(g => g.components.OfType<T>()).ToArray();
         static IEnumerable<GameObject> Active(GameObject go) =>
             new[] { go }.Concat(go.transform.children.Where(c => c.gameObject.active).SelectMany(c => Active(c.gameObject)));
-        public bool CompareTag(string t) => tag == t;
-
         public static GameObject Find(string name) => Engine.All().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
         internal GameObject Copy()
@@ -217,10 +214,8 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public override string name { get => go.name; set => go.name = value; }
-        public string tag => go.tag;
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>();
         internal virtual Component Copy() => (Component)MemberwiseClone();
         internal virtual void Tick() { }
     }
@@ -265,8 +260,6 @@ namespace UnityEngine
             get => parentT == null ? localRotation : parentT.rotation * localRotation;
             set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         // "a/b" is a path of child names; inactive children are found too.
@@ -584,7 +577,7 @@ namespace UnityEngine
             catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
         }
 
-        // Unity's serializer fills a script's null [Serializable] objects and array elements.
+        // Unity's serializer fills a script's null [Serializable] objects, lists and array elements.
         internal static void Serialize(Component c)
         {
             foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
@@ -599,7 +592,7 @@ namespace UnityEngine
         }
 
         static bool Serializable(Type t) => t.IsClass && !t.IsArray && t.IsDefined(typeof(SerializableAttribute), false)
-            && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null && t.Namespace == null;
+            && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null;
     }
 }
 
