@@ -13,5 +13,7 @@ public static class Program
             try { Commands.Run(line); }
             catch (Exception e) { Console.WriteLine("error: " + (e.InnerException ?? e).Message); }
         }
+        // The program quits at the end of its input, and Unity saves PlayerPrefs on quitting.
+        UnityEngine.PlayerPrefs.Save();
     }
 }

@@ -436,9 +436,6 @@ public class gameController : MonoBehaviour
             : mode == GameMode.HIGH_LEVEL_MODE ? levelController.levelHighConfig : levelController.levelPerfectConfig;
         currentGameLevel = levels[currGameModeData.currentGameLevel].levelData;
         bearLevelFinishedStacks = 0;
-        isGameLevelFinished = false;
-        isGameLevelCreatFinished = false;
-        isGameOver = false;
         gameStart = true;
         currentBear.GetComponent<playerController>().resetJump();
         levelUiController.levelSceneUI.SetActive(true);

@@ -412,7 +412,8 @@ namespace UnityEngine
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
     }
 
-    // Kept in PlayerPrefs.txt in the working folder, written on each change, read on first use.
+    // Kept in PlayerPrefs.txt in the working folder: read on first use, written by Save, as Unity
+    // writes them on Save and when the program quits.
     public static class PlayerPrefs
     {
         const string File = "PlayerPrefs.txt";
@@ -431,7 +432,7 @@ namespace UnityEngine
             }
         }
         static T Get<T>(string key, T defaultValue) => Prefs.TryGetValue(key, out var v) && v is T t ? t : defaultValue;
-        static void Set(string key, object value) { Prefs[key] = value; Save(); }
+        static void Set(string key, object value) => Prefs[key] = value;
         public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
         public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
         public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
@@ -439,7 +440,7 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
+        public static void DeleteAll() => Prefs.Clear();
         public static void Save() => System.IO.File.WriteAllLines(File, Prefs.Select(p =>
             p.Key + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
     }
