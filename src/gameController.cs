@@ -418,6 +418,7 @@ public class gameController : MonoBehaviour
         gameOverUI.SetActive(false);
         scoreText.gameObject.SetActive(false);
         levelUiController.levelSceneUI.SetActive(false);
+        levelUiController.levelUI.SetActive(false);
         menuUI.SetActive(true);
     }
 

@@ -78,6 +78,10 @@ public class LevelTests : SceneTest
         Assert.True(chooser.levelUI.activeSelf);
         Assert.False(chooser.levelSceneUI.activeSelf);
         Assert.Single(gc.cakeStacks);
+        Run("click jumpLevelUiController.closeLevelUI");
+        Assert.False(chooser.levelUI.activeSelf);
+        Assert.True(gc.menuUI.activeSelf);
+        Assert.Equal(gameController.GameMode.MENU_MODE, gc.currGameModeData.currentGameMode);
     }
 
     [Fact]
