@@ -237,11 +237,6 @@ public class gameController : MonoBehaviour
     {
         currGameModeData.currentGameMode = GameMode.ENDLESS_MODE;
         gameStart = true;
-        isGameOver = false;
-        currentScore = 0;
-        perfectScore = 0;
-        perfectTimesMax = 1;
-        currentCakeHeight = 0;
         float baseTop = cakeBase.GetComponent<BoxCollider>().bounds.max.y;
         AverageScoreLine.transform.position = new Vector3(AverageScoreLine.transform.position.x, baseTop + averageCakeHeight, AverageScoreLine.transform.position.z);
         HighestScoreLine.transform.position = new Vector3(HighestScoreLine.transform.position.x, baseTop + highestCakeHeight, HighestScoreLine.transform.position.z);
