@@ -37,6 +37,13 @@ public class jumpAdmobAds : MonoBehaviour
         }
 
     }
+    void OnDestroy()
+    {
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
+    }
     // Update is called once per frame
     void Update()
     {

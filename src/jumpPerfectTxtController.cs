@@ -10,19 +10,16 @@ public class jumpPerfectTxtController : MonoBehaviour
 
     private void Start()
     {
-        transform.DOBlendableMoveBy(new Vector3(0, 1, 0), 1f).onComplete = delegate
-        {
-            despawn();
-        };
     }
     /// <summary>
     /// Pooled text may still be faded from an earlier use, so DOFade with duration 0 restores full
-    /// opacity at once. Blendable moves add to the one started in Start.
+    /// opacity at once. OnEnable runs on every spawn, so both blendable moves, which add up, start here.
     /// </summary>
     private void OnEnable()
     {
         gameObject.GetComponent<TextMeshPro>().DOFade(1, 0f);
         gameObject.GetComponent<TextMeshPro>().SetText(perfectTxt);
+        transform.DOBlendableMoveBy(new Vector3(0, 1, 0), 1f);
         transform.DOBlendableMoveBy(new Vector3(0.5f, 0, 0), 1f).onComplete = delegate
         {
             despawn();
@@ -31,7 +28,7 @@ public class jumpPerfectTxtController : MonoBehaviour
 
     private void OnDisable()
     {
-        DOTween.Kill(this);
+        DOTween.Kill(transform);
     }
 
     // Update is called once per frame

@@ -1,5 +1,5 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api); not its code. No ad is fetched: the banner
-// only records that it was loaded and that it was hidden.
+// only records that it was loaded, until it is destroyed, and that it was hidden.
 namespace GoogleMobileAds.Api
 {
     public static class MobileAds
@@ -29,6 +29,7 @@ namespace GoogleMobileAds.Api
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) => loaded = true;
         public void Hide() => hidden = true;
+        public void Destroy() => loaded = false;
         public override string ToString() => "banner loaded: " + loaded + ", hidden: " + hidden;
     }
 }

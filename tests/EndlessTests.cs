@@ -120,6 +120,9 @@ public class EndlessTests : SceneTest
         Assert.True(small.GetComponent<ParticleSystem>().isPlaying);
         Assert.True(text.activeSelf);
         Assert.Single(Engine.All(), g => g.name == "PerfectTxt(Clone)");
+        float y = text.transform.position.y;
+        Run("wait 0.5");
+        Assert.True(text.transform.position.y > y + 0.4f);
     }
 
     [Fact]
