@@ -119,14 +119,14 @@ public class stackController : MonoBehaviour
                                 // The tier bonus is added on top of cakeScoreNum, which is added
                                 // later for every landing.
                                 gameController.currentScore += gameController.perfectTimesMax;
-                                Transform test;
+                                Transform particle;
                                 // Above tier 4 the bear gets the largest effect and a comedy face,
                                 // and tiers 2–4 get the middle one. The small effect below always
                                 // spawns on this layer.
                                 if(gameController.perfectTimesMax > 4)
                                 {
-                                    test = PoolBoss.Spawn(gameController.perfectParticles[2].transform, new Vector3(0f,0f,0f), gameController.perfectParticles[2].transform.rotation,gameController.currentBear.transform);
-                                    test.localPosition = Vector3.zero;
+                                    particle = PoolBoss.Spawn(gameController.perfectParticles[2].transform, new Vector3(0f,0f,0f), gameController.perfectParticles[2].transform.rotation,gameController.currentBear.transform);
+                                    particle.localPosition = Vector3.zero;
                                     if(gameController.currBearfaceType != gameController.BearFace.COMEDY)
                                         gameController.changeBearFace(gameController.BearFace.COMEDY);
 
@@ -134,21 +134,21 @@ public class stackController : MonoBehaviour
                                     
                                 else if(gameController.perfectTimesMax > 1)
                                 {
-                                    test = PoolBoss.Spawn(gameController.perfectParticles[1].transform, new Vector3(0f,0f,0f), gameController.perfectParticles[1].transform.rotation,gameController.currentBear.transform);
-                                    test.localPosition = Vector3.zero;
+                                    particle = PoolBoss.Spawn(gameController.perfectParticles[1].transform, new Vector3(0f,0f,0f), gameController.perfectParticles[1].transform.rotation,gameController.currentBear.transform);
+                                    particle.localPosition = Vector3.zero;
                                 }
                                     
 
-                                test = PoolBoss.Spawn(gameController.perfectParticles[0].transform, new Vector3(0f,0f,0f), gameController.perfectParticles[0].transform.rotation,transform);
+                                particle = PoolBoss.Spawn(gameController.perfectParticles[0].transform, new Vector3(0f,0f,0f), gameController.perfectParticles[0].transform.rotation,transform);
                                 // World bounds height divided by local Y scale gives the height in
                                 // this layer's local space. For example, bounds 0.4 with scale 2
                                 // puts the effect at local y 0.2, on the top face.
                                 float sizeY = (this.gameObject.GetComponent<BoxCollider>().bounds.size.y) / (this.gameObject.transform.localScale.y);
-                                test.localPosition = new Vector3(0f, (sizeY), 0f);
+                                particle.localPosition = new Vector3(0f, (sizeY), 0f);
                                 // The sound cycles with the tier: tier 1 uses index 0, and with
                                 // three sounds tier 4 wraps back to index 0.
-                                int randomNumber = (gameController.perfectTimesMax -1) % gameController.perfectJumpSound.Length;
-                                gameController.effectAudioMg.GetComponent<AudioSource>().PlayOneShot(gameController.perfectJumpSound[randomNumber]);
+                                int perfectSoundIndex = (gameController.perfectTimesMax -1) % gameController.perfectJumpSound.Length;
+                                gameController.effectAudioMg.GetComponent<AudioSource>().PlayOneShot(gameController.perfectJumpSound[perfectSoundIndex]);
                                 // Layers without a renderer on the root are highlighted through
                                 // their child named "body".
                                 if(this.gameObject.GetComponent<MeshRenderer>() == null)
@@ -329,8 +329,8 @@ public class stackController : MonoBehaviour
     {
         // The text spawns half the collider's width and height from the layer's position. With no
         // parent, it does not orbit with the layer.
-        Transform test = PoolBoss.Spawn(gameController.perfectTxt.transform, new Vector3(transform.position.x + 0.5f * this.gameObject.GetComponent<BoxCollider>().bounds.size.x, transform.position.y + 0.5f *this.gameObject.GetComponent<BoxCollider>().bounds.size.y, transform.position.z), gameController.perfectTxt.transform.rotation,null);
-        test.gameObject.GetComponent<TextMeshPro>().SetText("+"+score.ToString());
+        Transform perfectText = PoolBoss.Spawn(gameController.perfectTxt.transform, new Vector3(transform.position.x + 0.5f * this.gameObject.GetComponent<BoxCollider>().bounds.size.x, transform.position.y + 0.5f *this.gameObject.GetComponent<BoxCollider>().bounds.size.y, transform.position.z), gameController.perfectTxt.transform.rotation,null);
+        perfectText.gameObject.GetComponent<TextMeshPro>().SetText("+"+score.ToString());
     }
 
 #endregion
