@@ -439,7 +439,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void DeleteAll() => Prefs.Clear();
         public static void Save() => System.IO.File.WriteAllLines(File, Prefs.Select(p =>
             p.Key + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + Convert.ToString(p.Value, CultureInfo.InvariantCulture)));
